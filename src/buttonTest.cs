@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class buttonTest : MonoBehaviour {
+
+	void OnClick () {
+	
+		Debug.Log ("CLocked me!!");
+	}
+
+	void Update () {
+	
+	}
+}

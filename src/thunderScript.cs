@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class thunderScript : MonoBehaviour {
+		
+		public AudioClip ThunderSound;
+		
+		public void PlayThunderSound()
+   		{
+      		audio.PlayOneShot(ThunderSound, 1);
+    	}
+}
