@@ -71,6 +71,7 @@ namespace UnityEngine
 			routines.Clear();
 			destroys.Clear();
 			touching.Clear();
+			gui.Clear();
 			Application.loadedLevel = n;
 			Builder(n);
 			foreach (GameObject g in Active())

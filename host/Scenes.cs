@@ -1,0 +1,201 @@
+// The scenes, built as Unity loads them: only the objects, names, tags and field values that the scripts look up.
+// Art is a blank placeholder: a renderer that is on or off, a clip or a texture with only a name.
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+	public static void Build(int level)
+	{
+		switch (level)
+		{
+			case 0: Menu(); break;
+			case 1: Attract(); break;
+			case 2: Tips(); break;
+			case 4: Tally(); break;
+			default: Engine.Print("no scene " + level); break;
+		}
+	}
+
+	static void Menu()
+	{
+		MainCamera().AddComponent<GyroCamera>();
+		Make("setup").AddComponent<setupScript>();
+		GameObject noises = Make("MenuSoundManager");
+		noises.AddComponent<AudioSource>();
+		noises.AddComponent<MenuSoundManager>().BackgroundNoises = new AudioClip[] { Clip("crow"), Clip("groan"), Clip("wind") };
+		Make("ads").AddComponent<adstest>();
+		Tappable("playButton", 0, 2);
+		Tappable("shopButton", 0, 0.5f);
+		Tappable("coinsButton", 0, -1);
+		Tappable("buttonTest", 0, -3).AddComponent<buttonTest>();
+		Make("MainMenu").AddComponent<MainMenu>();
+	}
+
+	static void Attract()
+	{
+		MainCamera();
+		Manager(Spawner()).GameOverTexture = Shown("GameOverText", 0, 0, false);
+	}
+
+	static void Tips()
+	{
+		MainCamera();
+		string[] texts = { "Tap fire to shoot the nearest zombie", "A bull smashes the gravestones it runs into",
+			"The hourglass slows time down", "Every 50 m a portal opens to the next level" };
+		GameObject[] tips = new GameObject[texts.Length];
+		for (int i = 0; i < texts.Length; i++)
+		{
+			tips[i] = Make("tip" + (i + 1));
+			tips[i].AddComponent<GUIText>().text = texts[i];
+			tips[i].SetActive(false);
+		}
+		Make("tips").AddComponent<tipsScript>().tips = tips;
+	}
+
+	static void Tally()
+	{
+		MainCamera();
+		GameOverScene tally = Make("GameOver").AddComponent<GameOverScene>();
+		tally.Enemies = new GameObject[] { Shown("bullIcon", -2, 1), Shown("zombieIcon", 2, 1) };
+		tally.EnemiesText = new GUIText[] { Label("bullsKilledText"), Label("zombiesKilledText") };
+		tally.EnemyScores = new int[] { 20, 10 };
+		tally.DistanceText = Label("DistanceText");
+		tally.ScoreText = Label("ScoreText");
+		tally.CoinsCollected = Label("CoinsCollectedText");
+		Tappable("backButton", 6, -4);
+	}
+
+	// the obstacles come up from the bottom of the screen; what they drop is made here too
+	static GameObject Spawner()
+	{
+		GameObject sounds = Make("SoundManager", 0, 0, "SoundManager");
+		sounds.AddComponent<AudioSource>();
+		Clips(sounds.AddComponent<SoundScript>());
+
+		GameObject coin = Prefab(Touchable("coin", 0, 0, 0.4f));
+		coin.AddComponent<coinScript>();
+		GameObject coinRow = Prefab(Make("coinRow"));
+		for (int i = -2; i <= 2; i++)
+		{
+			Touchable("coin", i, 0, 0.4f, "Untagged", coinRow).AddComponent<coinScript>();
+		}
+		GameObject hourGlass = Prefab(Touchable("HourGlass", 0, 0, 0.4f));
+		hourGlass.AddComponent<HourGlass>();
+		GameObject multiplier = Prefab(Touchable("Multiplier", 0, 0, 0.4f));
+		multiplier.AddComponent<Multiplier>();
+		GameObject[] ammo = { Prefab(Touchable("dEagleAmmo", 0, 0, 0.4f)), Prefab(Touchable("coltAmmo", 0, 0, 0.4f)),
+			Prefab(Touchable("sawnOffAmmo", 0, 0, 0.4f)), Prefab(Touchable("spasAmmo", 0, 0, 0.4f)) };
+
+		GameObject graveStone = Prefab(Touchable("GraveStone", 0, 0, 0.5f));
+		GraveStone stone = graveStone.AddComponent<GraveStone>();
+		stone.speed = new Vector2(0, 1);
+		stone.direction = new Vector2(0, 1);
+		stone.Pickup = new GameObject[] { coin, hourGlass, multiplier };
+		stone.ammoPickup = ammo[0];
+		GameObject bull = Enemy("bull", 20, new Vector2(1, 1));
+		bull.GetComponent<EnemyScript>().isBull = true;
+		GameObject zombieBomb = Enemy("ZombieBomb", 10, new Vector2(0, 1));
+
+		ObstacleSpawnerScript spawner = Make("ObstacleSpawner", 0, -4).AddComponent<ObstacleSpawnerScript>();
+		spawner.obstacles = new GameObject[] { graveStone, bull, zombieBomb };
+		spawner.ammo = ammo;
+		spawner.coin = coin;
+		spawner.coinRow = coinRow;
+		spawner.Portal = Prefab(Touchable("Portal", 0, 0, 0.6f));
+		return spawner.gameObject;
+	}
+
+	// an enemy walks up the screen; runright runs it, sideways too where its direction says so
+	static GameObject Enemy(string name, float health, Vector2 direction)
+	{
+		GameObject enemy = Prefab(Touchable(name, 0, 0, 0.5f, "Enemy"));
+		enemy.AddComponent<EnemyScript>().health = health;
+		runright runner = enemy.AddComponent<runright>();
+		runner.Speed = new Vector2(0, 1.5f);
+		runner.Direction = direction;
+		return enemy;
+	}
+
+	static GameStateManager Manager(GameObject spawner)
+	{
+		GameStateManager manager = Make("GameManager", 0, 0, "GameManager").AddComponent<GameStateManager>();
+		manager.portalSpawner = spawner;
+		return manager;
+	}
+
+	static GameObject MainCamera()
+	{
+		GameObject camera = Make("Main Camera", 0, 0, "MainCamera");
+		camera.transform.position = new Vector3(0, 0, -10);
+		camera.AddComponent<Camera>();
+		return camera;
+	}
+
+	static GameObject Make(string name, float x = 0, float y = 0, string tag = "Untagged", GameObject parent = null)
+	{
+		GameObject g = new GameObject(name);
+		g.tag = tag;
+		if (parent != null)
+		{
+			g.transform.parent = parent.transform;
+		}
+		g.transform.position = new Vector3(x, y, 0);
+		return g;
+	}
+
+	static GameObject Shown(string name, float x, float y, bool enabled = true, GameObject parent = null)
+	{
+		GameObject g = Make(name, x, y, "Untagged", parent);
+		g.AddComponent<Renderer>().enabled = enabled;
+		return g;
+	}
+
+	// a thing tapped through the camera, drawn a little nearer than the play field
+	static GameObject Tappable(string name, float x, float y, float width = 2, float height = 1, GameObject parent = null)
+	{
+		GameObject g = Shown(name, x, y, true, parent);
+		g.transform.position = new Vector3(x, y, -1);
+		g.AddComponent<BoxCollider>().size = new Vector3(width, height, 1);
+		return g;
+	}
+
+	static GameObject Touchable(string name, float x, float y, float radius, string tag = "Untagged", GameObject parent = null)
+	{
+		GameObject g = Shown(name, x, y, true, parent);
+		g.tag = tag;
+		g.AddComponent<CircleCollider2D>().radius = radius;
+		return g;
+	}
+
+	// a prefab stays outside the scene until it is instantiated
+	static GameObject Prefab(GameObject g)
+	{
+		Engine.roots.Remove(g);
+		return g;
+	}
+
+	static GUIText Label(string name, GameObject parent = null)
+	{
+		return Make(name, 0, 0, "Untagged", parent).AddComponent<GUIText>();
+	}
+
+	static AudioClip Clip(string name)
+	{
+		AudioClip clip = new AudioClip();
+		clip.name = name;
+		return clip;
+	}
+
+	// every sound a script plays is a blank clip named after its field
+	static void Clips(Component script)
+	{
+		foreach (FieldInfo f in script.GetType().GetFields())
+		{
+			if (f.FieldType == typeof(AudioClip))
+			{
+				f.SetValue(script, Clip(f.Name));
+			}
+		}
+	}
+}
