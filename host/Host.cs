@@ -114,7 +114,8 @@ public static class Host
 		string shown = "", buttons = "";
 		foreach (GameObject g in Engine.Active())
 		{
-			if (g.renderer != null && g.renderer.enabled)
+			Vector3 onScreen = Camera.main == null ? Vector3.zero : Camera.main.WorldToScreenPoint(g.transform.position);
+			if (g.renderer != null && g.renderer.enabled && onScreen.x >= 0 && onScreen.x <= Screen.width && onScreen.y >= 0 && onScreen.y <= Screen.height)
 			{
 				shown += " " + g.name + " " + g.transform.position;
 			}

@@ -2,6 +2,7 @@
 // Art is a blank placeholder: a renderer that is on or off, a clip or a texture with only a name.
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -13,6 +14,10 @@ public static class Scenes
 			case 1: Attract(); break;
 			case 2: Tips(); break;
 			case 4: Tally(); break;
+			case 5: Loader(); break;
+			case 6: case 7: case 8: Level(level, false, false); break;
+			case 9: Level(level, true, false); break;
+			case 12: Level(level, false, true); break;
 			default: Engine.Print("no scene " + level); break;
 		}
 	}
@@ -23,7 +28,7 @@ public static class Scenes
 		Make("setup").AddComponent<setupScript>();
 		GameObject noises = Make("MenuSoundManager");
 		noises.AddComponent<AudioSource>();
-		noises.AddComponent<MenuSoundManager>().BackgroundNoises = new AudioClip[] { Clip("crow"), Clip("groan"), Clip("wind") };
+		noises.AddComponent<MenuSoundManager>().BackgroundNoises = new AudioClip[] { Named<AudioClip>("crow"), Named<AudioClip>("groan"), Named<AudioClip>("wind") };
 		Make("ads").AddComponent<adstest>();
 		Tappable("playButton", 0, 2);
 		Tappable("shopButton", 0, 0.5f);
@@ -66,6 +71,63 @@ public static class Scenes
 		Tappable("backButton", 6, -4);
 	}
 
+	static void Loader()
+	{
+		MainCamera();
+		LevelLoader loader = Make("LevelLoader").AddComponent<LevelLoader>();
+		loader.gameObject.AddComponent<AudioSource>();
+		Clips(loader);
+		loader.Flash = Shown("Flash", 0, 0, false);
+		loader.Player = Shown("Player", 0, -2);
+		loader.Lightning = Shown("Lightning", 0, 0);
+	}
+
+	// a level: the run, the player and its gun, the controls, the game over screen and the storm
+	static void Level(int level, bool bonus, bool tutorial)
+	{
+		MainCamera();
+		GameStateManager manager = Manager(Spawner());
+		manager.AreaLoaded = level;
+		manager.bonus = bonus;
+		manager.Guns = new Sprite[] { Named<Sprite>("pistol"), Named<Sprite>("dEagle"), Named<Sprite>("colt"), Named<Sprite>("sawnOff"), Named<Sprite>("spas") };
+		manager.Score = Make("ScoreText").AddComponent<Text>();
+		manager.CoinsText = Make("CoinsText").AddComponent<Text>();
+		manager.GunHolder = Make("GunHolder").AddComponent<Image>();
+		if (bonus)
+		{
+			manager.BonusLevelTexture = Shown("BonusLevelText", 0, 4, false);
+			manager.Lightning = Shown("Lightning", 0, -4, false).transform;
+		}
+
+		GameObject player = Touchable("Player", 0, 3, 0.5f, "Player");
+		player.AddComponent<Player>();
+		Weapon weapon = player.AddComponent<Weapon>();
+		weapon.ammo = Make("AmmoText").AddComponent<Text>();
+		weapon.isTutorial = tutorial;
+		if (tutorial)
+		{
+			player.AddComponent<tut_Player>();
+		}
+
+		Make("Controls").AddComponent<OnscreenControls>();
+		Tappable("up", 6.5f, -2.5f, 1, 1);
+		Tappable("down", 6.5f, -4.5f, 1, 1);
+		Tappable("left", 5.5f, -3.5f, 1, 1);
+		Tappable("right", 7.5f, -3.5f, 1, 1);
+		Tappable("fire", -6.5f, -3.5f, 2, 2);
+
+		GameOverScreenManager screen = Make("GameOverScreen").AddComponent<GameOverScreenManager>();
+		screen.gameObject.AddComponent<AudioSource>().clip = Named<AudioClip>("runAgain");
+		screen.RunAgainTex = Shown("runAgainText", 0, 1);
+		screen.YesTex = Tappable("yes", -2, -1);
+		screen.NoTex = Tappable("no", 2, -1);
+
+		GameObject thunder = Make("Thunder", 0, 0, "Thunder");
+		thunder.AddComponent<AudioSource>();
+		Clips(thunder.AddComponent<thunderScript>());
+		Make("Storm").AddComponent<lighting>().flash = Shown("flash", 0, 0, false);
+	}
+
 	// the obstacles come up from the bottom of the screen; what they drop is made here too
 	static GameObject Spawner()
 	{
@@ -84,6 +146,8 @@ public static class Scenes
 		hourGlass.AddComponent<HourGlass>();
 		GameObject multiplier = Prefab(Touchable("Multiplier", 0, 0, 0.4f));
 		multiplier.AddComponent<Multiplier>();
+		GameObject vacuum = Prefab(Touchable("Vacuum", 0, 0, 0.4f));
+		vacuum.AddComponent<Vacuum>();
 		GameObject[] ammo = { Prefab(Touchable("dEagleAmmo", 0, 0, 0.4f)), Prefab(Touchable("coltAmmo", 0, 0, 0.4f)),
 			Prefab(Touchable("sawnOffAmmo", 0, 0, 0.4f)), Prefab(Touchable("spasAmmo", 0, 0, 0.4f)) };
 
@@ -91,7 +155,7 @@ public static class Scenes
 		GraveStone stone = graveStone.AddComponent<GraveStone>();
 		stone.speed = new Vector2(0, 1);
 		stone.direction = new Vector2(0, 1);
-		stone.Pickup = new GameObject[] { coin, hourGlass, multiplier };
+		stone.Pickup = new GameObject[] { coin, hourGlass, multiplier, vacuum };
 		stone.ammoPickup = ammo[0];
 		GameObject bull = Enemy("bull", 20, new Vector2(1, 1));
 		bull.GetComponent<EnemyScript>().isBull = true;
@@ -180,11 +244,11 @@ public static class Scenes
 		return Make(name, 0, 0, "Untagged", parent).AddComponent<GUIText>();
 	}
 
-	static AudioClip Clip(string name)
+	static T Named<T>(string name) where T : Object, new()
 	{
-		AudioClip clip = new AudioClip();
-		clip.name = name;
-		return clip;
+		T art = new T();
+		art.name = name;
+		return art;
 	}
 
 	// every sound a script plays is a blank clip named after its field
@@ -194,7 +258,7 @@ public static class Scenes
 		{
 			if (f.FieldType == typeof(AudioClip))
 			{
-				f.SetValue(script, Clip(f.Name));
+				f.SetValue(script, Named<AudioClip>(f.Name));
 			}
 		}
 	}

@@ -217,6 +217,8 @@ public class GameStateManager : MonoBehaviour
 		CurrencyManager.AddCoins(coinsCollected);
 		PlayerPrefs.SetFloat("DistanceRun", distanceRun);	
 		PlayerPrefs.SetInt("CoinsCollected", coinsCollected);
+		PlayerPrefs.SetInt("BullsKilled", bullsKilled);
+		PlayerPrefs.SetInt("ZombiesKilled", zombiesKilled);
 		PlayerPrefs.Save();
 
 		if (score > highScore)

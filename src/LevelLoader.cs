@@ -47,7 +47,7 @@ public class LevelLoader : MonoBehaviour
 		int rand; 
 		rand = Random.Range(0, 99);
 
-		if (rand <= BonusRoundChance)
+		if (rand < BonusRoundChance)
 		{
 			Application.LoadLevel(9);
 		}

@@ -16,18 +16,23 @@ public class OnscreenControls : MonoBehaviour
 			{
 				if(hit.transform.name == "up")
 				{
+					GameObject.FindGameObjectWithTag("Player").transform.Translate(Vector3.up);
 				}
 				if(hit.transform.name == "down")
 				{
+					GameObject.FindGameObjectWithTag("Player").transform.Translate(Vector3.down);
 				}
 				if(hit.transform.name == "left")
 				{
+					GameObject.FindGameObjectWithTag("Player").transform.Translate(Vector3.left);
 				}
 				if(hit.transform.name == "right")
 				{
+					GameObject.FindGameObjectWithTag("Player").transform.Translate(Vector3.right);
 				}
 				if(hit.transform.name == "fire")
 				{
+					GameObject.FindGameObjectWithTag("Player").GetComponent<Weapon>().Fire();
 				}
 			}
 		}
