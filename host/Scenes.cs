@@ -13,10 +13,13 @@ public static class Scenes
 			case 0: Menu(); break;
 			case 1: Attract(); break;
 			case 2: Tips(); break;
+			case 3: Shop(); break;
 			case 4: Tally(); break;
 			case 5: Loader(); break;
 			case 6: case 7: case 8: Level(level, false, false); break;
 			case 9: Level(level, true, false); break;
+			case 10: OldShop(); break;
+			case 11: GuiShop(); break;
 			case 12: Level(level, false, true); break;
 			default: Engine.Print("no scene " + level); break;
 		}
@@ -69,6 +72,77 @@ public static class Scenes
 		tally.ScoreText = Label("ScoreText");
 		tally.CoinsCollected = Label("CoinsCollectedText");
 		Tappable("backButton", 6, -4);
+	}
+
+	// the uGUI shop: a text for each of the script's text fields, a button for each method a button calls
+	static void Shop()
+	{
+		MainCamera();
+		GameObject sounds = Make("sounds");
+		sounds.AddComponent<AudioSource>();
+		Clips(sounds.AddComponent<MenuSounds>());
+		UIShopScript shop = Make("Shop").AddComponent<UIShopScript>();
+		GameObject main = shop.MainPanel = Make("MainPanel");
+		GameObject powerUps = shop.PowerUpPanel = Make("PowerUpPanel");
+		GameObject buy = shop.BuyPanel = Make("BuyPanel");
+		GameObject moreCoins = shop.GetMoreCoinsPanel = Make("GetMoreCoinsPanel");
+		moreCoins.SetActive(false);
+
+		Parts<Text>(shop, null, "coinsText");
+		Parts<Text>(shop, main, "CopGunButtonText", "dEagleButtonText", "coltButtonText", "sawnOffButtonText", "spasButtonText",
+			"dEagleText", "coltText", "sawnOffText", "spasText");
+		Parts<Text>(shop, powerUps, "vacuumText", "hourGlassText", "multiplierText", "vacuumPriceText", "hourGlassPriceText", "multiplierPriceText");
+		Parts<Text>(shop, buy, "BuyPanelTitleText", "ammoCountText");
+		Parts<Text>(shop, moreCoins, "GetMoreCoinsTitleText");
+
+		Buttons(shop, null, "ShowWeaponsPanel", "ShowPowerUpsPanel", "GetTheFuckOutOfHere");
+		Buttons(shop, main, "BuyCopGun", "BuyDEagle", "BuyColt", "BuySawnOff", "BuySPAS", "BuyDEagleAmmo", "BuyColtAmmo", "BuySawnOffAmo", "BuySPASAmmo");
+		Buttons(shop, powerUps, "upgradeVacuum", "upgradeSlowTime", "upgradeMultiplier");
+		Buttons(shop, buy, "BuyButton", "CancelBuyPanel");
+		Buttons(shop, moreCoins, "GetMoreCoins", "CloseGetMoreCoinsPanel");
+	}
+
+	// the old shop: tappable gun buttons, each with its Equip and Equipped markers, and the gun previews
+	static void OldShop()
+	{
+		MainCamera();
+		GameObject sound = Make("ShopSoundManager");
+		sound.AddComponent<AudioSource>();
+		Clips(sound.AddComponent<shopSoundScript>());
+		shopScript shop = Make("Shop").AddComponent<shopScript>();
+		string[] guns = { "copGun", "dEagle", "coltPython", "sawnOff", "spas" };
+		shop.WeaponButtons = new GameObject[guns.Length];
+		for (int i = 0; i < guns.Length; i++)
+		{
+			GameObject button = shop.WeaponButtons[i] = Tappable(guns[i] + "ShopButton", -6, 3 - 1.5f * i);
+			Shown("Equip", -4.5f, 3 - 1.5f * i, false, button);
+			Shown("Equipped", -4.5f, 3 - 1.5f * i, false, button);
+		}
+		shop.copGunButton = shop.WeaponButtons[0];
+		shop.dEagleButton = shop.WeaponButtons[1];
+		shop.coltButton = shop.WeaponButtons[2];
+		shop.sawnoffButton = shop.WeaponButtons[3];
+		shop.spasButton = shop.WeaponButtons[4];
+		shop.buydEagleButton = Shown("dEaglePreview", 0, 2, false);
+		shop.buyColtButton = Shown("coltPreview", 0, 2, false);
+		shop.buySawnOffButton = Shown("sawnOffPreview", 0, 2, false);
+		shop.buySpasButton = Shown("spasPreview", 0, 2, false);
+		shop.BuyButton = Tappable("buybutton", 0, -3);
+		shop.CancelButton = Tappable("cancelbutton", 3, -3);
+		Tappable("BuyAmmo", 6, 2.5f);
+		Tappable("backButton", 6, 4);
+		Parts<GUIText>(shop, null, "goldText", "WeaponPrice", "Range", "Damage", "ReloadTime", "Capacity");
+	}
+
+	static void GuiShop()
+	{
+		MainCamera();
+		shoptest shop = Make("Shop").AddComponent<shoptest>();
+		shop.WeaponsTex = Textures(16, 11, "pistol", "dEagle", "colt", "sawnOff", "spas");
+		shop.AmmoTex = Textures(100, 11, "dEagleAmmo", "coltAmmo", "sawnOffAmmo", "spasAmmo");
+		shop.PowerTex = Textures(100, 11, "hourGlass", "vacuum");
+		shop.MySkin = Named<GUISkin>("shopSkin");
+		Parts<GUIText>(shop, null, "Description", "Info");
 	}
 
 	static void Loader()
@@ -242,6 +316,36 @@ public static class Scenes
 	static GUIText Label(string name, GameObject parent = null)
 	{
 		return Make(name, 0, 0, "Untagged", parent).AddComponent<GUIText>();
+	}
+
+	// each named field of the script gets a new object of its own, so named, holding a T
+	static void Parts<T>(Component script, GameObject parent, params string[] fields) where T : Component, new()
+	{
+		foreach (string field in fields)
+		{
+			script.GetType().GetField(field).SetValue(script, Make(field, 0, 0, "Untagged", parent).AddComponent<T>());
+		}
+	}
+
+	// as a uGUI button calls its script's method by name
+	static void Buttons(Component script, GameObject parent, params string[] methods)
+	{
+		foreach (string method in methods)
+		{
+			MethodInfo call = script.GetType().GetMethod(method);
+			Make(method, 0, 0, "Untagged", parent).AddComponent<Button>().onClick.AddListener(() => call.Invoke(script, null));
+		}
+	}
+
+	static Texture2D[] Textures(int width, int height, params string[] names)
+	{
+		Texture2D[] textures = new Texture2D[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			textures[i] = new Texture2D(width, height);
+			textures[i].name = names[i];
+		}
+		return textures;
 	}
 
 	static T Named<T>(string name) where T : Object, new()

@@ -465,9 +465,9 @@ public class UIShopScript : MonoBehaviour {
 
 
 			case 21: // vacuum upgrade
-				if(CurrencyManager.coins >= vacuumPrice){
+				if(CurrencyManager.coins >= _tempPrice){
 					
-					_tempUpgradePrice = (int)vacuumPrice;
+					_tempUpgradePrice = _tempPrice;
 					CurrencyManager.SpendCoins(_tempUpgradePrice);
 
 
@@ -486,9 +486,9 @@ public class UIShopScript : MonoBehaviour {
 				}
 				break;
 			case 22: // Hourglass upgrade
-				if(CurrencyManager.coins >= hourGlassPrice){
+				if(CurrencyManager.coins >= _tempPrice){
 
-					_tempUpgradePrice = (int)hourGlassPrice;
+					_tempUpgradePrice = _tempPrice;
 					CurrencyManager.SpendCoins(_tempUpgradePrice);
 
 
@@ -507,9 +507,9 @@ public class UIShopScript : MonoBehaviour {
 				}
 				break;
 			case 23: // multiplier upgrade
-				if(CurrencyManager.coins >= multiplierPrice){
+				if(CurrencyManager.coins >= _tempPrice){
 
-					_tempUpgradePrice = (int)multiplierPrice;
+					_tempUpgradePrice = _tempPrice;
 					CurrencyManager.SpendCoins(_tempUpgradePrice);
 
 

@@ -28,6 +28,13 @@ public class setupScript : MonoBehaviour {
             PlayerPrefs.Save();
         }
 
+        //the cop gun is owned from the start
+        if (!PlayerPrefs.HasKey("copGunBought"))
+        {
+            PlayerPrefs.SetInt("copGunBought", 1);
+            PlayerPrefs.Save();
+        }
+
         //tut shiz
         if(!PlayerPrefs.HasKey("hasWatchedTut")){
             PlayerPrefs.SetInt("hasWatchedTut", 0);

@@ -30,7 +30,8 @@ public class MenuTests : GameTest
 
 		Start("tap coinsButton");
 		Assert.Equal(3, Application.loadedLevel);
-		Assert.Equal(1, PlayerPrefs.GetInt("ShopGetMoreCoinsOpen"));
+		Assert.NotNull(GameObject.Find("GetMoreCoinsPanel"));
+		Assert.Equal(0, PlayerPrefs.GetInt("ShopGetMoreCoinsOpen"));
 	}
 
 	[Fact]
