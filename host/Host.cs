@@ -8,6 +8,7 @@ public static class Host
 {
 	public static void Main()
 	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Engine.Out = Console.Out;
 		Start();
 		string line;
@@ -58,7 +59,8 @@ public static class Host
 				Engine.Step();
 			}
 		}
-		else if (words[0] == "tap" && words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y))
+		else if (words[0] == "tap" && words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+			&& float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
 		{
 			Engine.Tap(new Vector2(x, Screen.height - y));
 			Engine.Step();

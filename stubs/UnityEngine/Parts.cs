@@ -254,17 +254,14 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		static string last;
-
-		// repeats of the same line are collapsed, as in Unity's console
+		// a repeat of the line just printed is collapsed, as in Unity's console
 		public static void Log(object message)
 		{
 			string line = "log: " + message;
-			if (line != last)
+			if (Engine.log.Count == 0 || Engine.log[Engine.log.Count - 1] != line)
 			{
 				Engine.Print(line);
 			}
-			last = line;
 		}
 	}
 
