@@ -50,7 +50,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject copy = Engine.Clone(original as GameObject ?? ((Component)original).gameObject, null);
+			GameObject copy = Engine.Clone((GameObject)original, null);
 			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.localRotation = rotation;
