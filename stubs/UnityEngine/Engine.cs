@@ -48,13 +48,9 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			roots.Clear();
-			routines.Clear();
-			destroys.Clear();
-			touching.Clear();
+			Empty();
 			log.Clear();
 			errors.Clear();
-			gui.Clear();
 			pendingLevel = -1;
 			Time.timeScale = 1;
 			Input.gyro = new Gyroscope();
@@ -67,14 +63,25 @@ namespace UnityEngine
 			{
 				Kill(g);
 			}
+			Empty();
+			Application.loadedLevel = n;
+			Builder(n);
+			AwakeScene();
+		}
+
+		static void Empty()
+		{
 			roots.Clear();
 			routines.Clear();
 			destroys.Clear();
 			touching.Clear();
 			gui.Clear();
-			Application.loadedLevel = n;
-			Builder(n);
-			foreach (GameObject g in Active())
+		}
+
+		// Awake for every behaviour of an active object that has not had it yet
+		static void AwakeScene()
+		{
+			foreach (GameObject g in roots.ToArray())
 			{
 				AwakeAll(g);
 			}
@@ -217,10 +224,7 @@ namespace UnityEngine
 			Time.deltaTime = FrameTime * Time.timeScale;
 			time += Time.deltaTime;
 
-			foreach (GameObject g in Active())
-			{
-				AwakeAll(g);
-			}
+			AwakeScene();
 			List<MonoBehaviour> behaviours = ActiveComponents<MonoBehaviour>();
 			foreach (MonoBehaviour b in behaviours)
 			{
