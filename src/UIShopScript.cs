@@ -478,6 +478,7 @@ public class UIShopScript : MonoBehaviour {
 					PlayerPrefs.Save();
 					CheckPowerUpLevels();
 					BuyPanel.SetActive(false);
+					CheckButtons();
 
 				}else{
 					ShowGetMoreCoinsPanel(_gunName);
@@ -499,6 +500,7 @@ public class UIShopScript : MonoBehaviour {
 					PlayerPrefs.Save();
 					CheckPowerUpLevels();
 					BuyPanel.SetActive(false);
+					CheckButtons();
 
 				}else{
 					ShowGetMoreCoinsPanel(_gunName);
@@ -520,6 +522,7 @@ public class UIShopScript : MonoBehaviour {
 					PlayerPrefs.Save();
 					CheckPowerUpLevels();
 					BuyPanel.SetActive(false);
+					CheckButtons();
 
 				}else{
 					ShowGetMoreCoinsPanel(_gunName);

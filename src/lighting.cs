@@ -33,6 +33,7 @@ public class lighting : MonoBehaviour {
 	}
     public IEnumerator Lightning()
     {
+        canStorm = false;
         ThunderScript.PlayThunderSound();
         flash.renderer.enabled = true;
         yield return new WaitForSeconds(.1f);

@@ -318,6 +318,7 @@ public class shoptest : MonoBehaviour {
 			}
 			if (GUI.Button(new Rect(700, 100, 50, 40),"Buy"))
 			{
+				slowTimePrice = (int)PlayerPrefs.GetFloat("HourGlassLevel") * 150;
 				if(CurrencyManager.coins >= slowTimePrice)
 				{
 					CurrencyManager.SpendCoins(slowTimePrice);
@@ -341,6 +342,7 @@ public class shoptest : MonoBehaviour {
 			}
 			if (GUI.Button(new Rect(700, 155, 50, 40),"Buy"))
 			{
+				vaccumPrice = (int)PlayerPrefs.GetFloat("vacuumLevel") * 200;
 				if(CurrencyManager.coins >= vaccumPrice)
 				{
 					CurrencyManager.SpendCoins(vaccumPrice);

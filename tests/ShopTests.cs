@@ -63,6 +63,7 @@ public class ShopTests : GameTest
 		Run("press upgradeVacuum", "press BuyButton");
 		Assert.Equal(340, CurrencyManager.coins);
 		Assert.Equal(4f, PlayerPrefs.GetFloat("vacuumLevel"));
+		Assert.Equal("340", Find<Text>("coinsText").text);
 		Run("press upgradeVacuum", "press BuyButton");
 		Assert.Equal(340, CurrencyManager.coins);
 		Assert.True(Open("GetMoreCoinsPanel"));
@@ -117,6 +118,10 @@ public class ShopTests : GameTest
 
 		Run("tap 650 40", "tap 725 110");
 		Assert.Equal(2f, PlayerPrefs.GetFloat("HourGlassLevel"));
+		Assert.Equal(20, CurrencyManager.coins);
+		PlayerPrefs.SetInt("Coins", 220);
+		Run("tap 725 175");
+		Assert.Equal(2f, PlayerPrefs.GetFloat("vacuumLevel"));
 		Assert.Equal(20, CurrencyManager.coins);
 		Run("tap 725 420");
 		Assert.Equal(0, Application.loadedLevel);

@@ -151,9 +151,11 @@ public class WorldTests : LevelTest
 	public void LightningThundersThenCoolsDownAndRunnersLeaveOnTheRight()
 	{
 		Quiet(8);
-		Run("wait 95");
+		Run("wait 60");
 		int thunder = Engine.log.FindAll(l => l.Contains("sound: ThunderSound")).Count;
-		Assert.InRange(thunder, 1, 30);
+		Assert.InRange(thunder, 1, 6);
+		Run("wait 60");
+		Assert.InRange(Engine.log.FindAll(l => l.Contains("sound: ThunderSound")).Count - thunder, 0, 6);
 		GameObject bull = Spawn("bull", 14.5f, -6);
 		Run("wait 0.5");
 		Assert.True(bull == null);
