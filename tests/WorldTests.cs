@@ -23,6 +23,12 @@ public class WorldTests : LevelTest
 		Assert.False(stone == null);
 		Run("wait 0.1");
 		Assert.True(stone == null);
+
+		Random.seed = 2;	// this stone drops an hourglass on the player, who takes it as it lands
+		Spawn("GraveStone");
+		Spawn("ZombieBomb");
+		Run("wait 0.2");
+		Assert.Equal(0.5f, Time.timeScale);
 	}
 
 	[Fact]

@@ -226,14 +226,7 @@ namespace UnityEngine
 
 			AwakeScene();
 			List<MonoBehaviour> behaviours = ActiveComponents<MonoBehaviour>();
-			foreach (MonoBehaviour b in behaviours)
-			{
-				if (!b.started && Alive(b))
-				{
-					b.started = true;
-					Call(b, "Start", null);
-				}
-			}
+			StartNew();
 			foreach (MonoBehaviour b in behaviours)
 			{
 				if (b.started && Alive(b))
@@ -264,6 +257,7 @@ namespace UnityEngine
 				}
 			}
 
+			StartNew();	// what a coroutine made gets its Start before a trigger reaches it, as in Unity
 			Triggers();
 
 			foreach (KeyValuePair<Object, double> d in destroys.ToArray())
@@ -282,6 +276,18 @@ namespace UnityEngine
 				int n = pendingLevel;
 				pendingLevel = -1;
 				Load(n);
+			}
+		}
+
+		static void StartNew()
+		{
+			foreach (MonoBehaviour b in ActiveComponents<MonoBehaviour>())
+			{
+				if (!b.started && Alive(b))
+				{
+					b.started = true;
+					Call(b, "Start", null);
+				}
 			}
 		}
 
