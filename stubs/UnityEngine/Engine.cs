@@ -226,7 +226,7 @@ namespace UnityEngine
 
 			AwakeScene();
 			List<MonoBehaviour> behaviours = ActiveComponents<MonoBehaviour>();
-			StartNew();
+			StartNew(behaviours);
 			foreach (MonoBehaviour b in behaviours)
 			{
 				if (b.started && Alive(b))
@@ -257,7 +257,7 @@ namespace UnityEngine
 				}
 			}
 
-			StartNew();	// what a coroutine made gets its Start before a trigger reaches it, as in Unity
+			StartNew(ActiveComponents<MonoBehaviour>());	// what a coroutine made gets its Start before a trigger reaches it, as in Unity
 			Triggers();
 
 			foreach (KeyValuePair<Object, double> d in destroys.ToArray())
@@ -279,9 +279,9 @@ namespace UnityEngine
 			}
 		}
 
-		static void StartNew()
+		static void StartNew(List<MonoBehaviour> behaviours)
 		{
-			foreach (MonoBehaviour b in ActiveComponents<MonoBehaviour>())
+			foreach (MonoBehaviour b in behaviours)
 			{
 				if (!b.started && Alive(b))
 				{
