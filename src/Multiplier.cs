@@ -21,14 +21,14 @@ public class Multiplier : MonoBehaviour
 		if (coll.transform.tag == "Player")
 		{
 			isActive = true;
-			StartCoroutine(StartVacuum());
+			StartCoroutine(StartMultiplier());
 			Destroy(this, (level * modifier) + 1);
 			this.renderer.enabled = false;
 			this.collider2D.enabled = false;
 		}
 	}
 	
-	public IEnumerator StartVacuum()
+	public IEnumerator StartMultiplier()
 	{
 		isActive = true;
 		gamemanager.isMultiplier = true;
