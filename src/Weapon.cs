@@ -87,13 +87,13 @@ public class Weapon : MonoBehaviour {
         soundScript = GameObject.FindGameObjectWithTag("SoundManager").GetComponent<SoundScript>();
         //load up the owned ammo for each gun and start with full clips
         desertEagleOwnedAmmo = PlayerPrefs.GetInt("dEagleOwnedAmmo");
-        desertEagleCurrentAmmoInClip = 15;
+        desertEagleCurrentAmmoInClip = desertEagleClipSize;
         coltAmmoOwned = PlayerPrefs.GetInt("coltOwnedAmmo");
-        coltAmmoInCLip = 6;
+        coltAmmoInCLip = coltClipSize;
 		sawnOffAmmoOwned = PlayerPrefs.GetInt("sawnOffOwnedAmmo");
-		sawnOffAmmoInCLip = 2;
+		sawnOffAmmoInCLip = sawnOffClipSize;
         spasAmmoOwned = PlayerPrefs.GetInt("spasOwnedAmmo");
-        spasAmmoInClip = 8;
+        spasAmmoInClip = spasClipSize;
     }
 
 	void FireSpas(){
@@ -336,7 +336,7 @@ public class Weapon : MonoBehaviour {
         soundScript.PlayReload();
         yield return new WaitForSeconds(dEagleReloadTime);
 
-        if (desertEagleOwnedAmmo < 15)
+        if (desertEagleOwnedAmmo < desertEagleClipSize)
         {
             desertEagleCurrentAmmoInClip = desertEagleOwnedAmmo;
             desertEagleOwnedAmmo = 0;
@@ -360,7 +360,7 @@ public class Weapon : MonoBehaviour {
         soundScript.PlayReload();
         yield return new WaitForSeconds(coltReloadTime);
   
-        if (coltAmmoOwned < 6)
+        if (coltAmmoOwned < coltClipSize)
         {
             coltAmmoInCLip = coltAmmoOwned;
             coltAmmoOwned = 0;
@@ -388,7 +388,7 @@ public class Weapon : MonoBehaviour {
         soundScript.PlayReload();
         yield return new WaitForSeconds(sawnOffReloadTime);
   
-		if(sawnOffAmmoOwned < 2){
+		if(sawnOffAmmoOwned < sawnOffClipSize){
 			sawnOffAmmoInCLip = sawnOffAmmoOwned;
 			sawnOffAmmoOwned = 0;
 			PlayerPrefs.SetInt("sawnOffOwnedAmmo", sawnOffAmmoOwned);
