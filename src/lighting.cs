@@ -18,8 +18,8 @@ public class lighting : MonoBehaviour {
 
         if (canStorm)
         {
-            float num = (float)Random.Range(0, 500);
-            if (num > 250)
+            float chance = Random.Range(0, 500);
+            if (chance > 250)
             {
                 //lightning
                 StartCoroutine(Lightning());

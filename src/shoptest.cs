@@ -324,7 +324,7 @@ public class shoptest : MonoBehaviour {
 					CurrencyManager.SpendCoins(slowTimePrice);
 					hourGlassPowerLevel = (int)PlayerPrefs.GetFloat("HourGlassLevel");
 					hourGlassPowerLevel++;
-					PlayerPrefs.SetFloat("HourGlassLevel", (float)hourGlassPowerLevel);
+					PlayerPrefs.SetFloat("HourGlassLevel", hourGlassPowerLevel);
 					PlayerPrefs.Save();
 				}
 				else
@@ -348,7 +348,7 @@ public class shoptest : MonoBehaviour {
 					CurrencyManager.SpendCoins(vaccumPrice);
 					vaccumPowerLevel = (int)PlayerPrefs.GetFloat("vacuumLevel");
 					vaccumPowerLevel++;
-					PlayerPrefs.SetFloat("vacuumLevel", (float)vaccumPowerLevel);
+					PlayerPrefs.SetFloat("vacuumLevel", vaccumPowerLevel);
 					PlayerPrefs.Save();
 				}
 				else
